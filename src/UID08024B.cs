@@ -97,10 +97,8 @@ namespace Ixlelin.UserPanel
 	                _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "MM_DT";
 
                     _UID08024BV.ZZPanels["UID08024B", "lookup"] = _UID08024BV.ZZLookup;
-                    // This branch stores the lookup text, not a column name, under "column"; a
-                    // later ACTIVETAB restores it into ZZWebOption, so the next LOOKUP treats that
-                    // text as the column to search.
-                    _UID08024BV.ZZPanels["UID08024B", "column"] = _UID08024BV.ZZLookup;
+                    // The blank column is stored, so ACTIVETAB restores no column.
+                    _UID08024BV.ZZPanels["UID08024B", "column"] = _UID08024BV.ZZWebOption;
                 }
             }
             else if ( cDefined_Code == "PICKUP" )
@@ -257,8 +255,8 @@ namespace Ixlelin.UserPanel
 		}
 
         /// <summary>
-        /// Unlike the other write handlers, this never calls Trans.Commit, so whatever UserDefine
-        /// writes is committed only if the business method commits on the shared transaction.
+        /// Like the other write handlers, this commits what UserDefine writes only when it returns
+        /// no exceptions.
         /// </summary>
         public override void OnUserDef( string cAction_Code, string cDefined_Code )
 		{
@@ -274,6 +272,7 @@ namespace Ixlelin.UserPanel
 
             if ( objEntityUID08024BE.Exceptions.Count == 0 )
 			{
+				Trans.Commit();
                 _UID08024BV.Entity             = objEntityUID08024BE;
                 _UID08024BV.ZZVIEW_STATUS_CODE = _UID08024BV.ZZEventStatus;
                 _UID08024BV.ZZVIEW_STAGEU_CODE = _UID08024BV.ZZEventStage;

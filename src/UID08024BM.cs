@@ -743,7 +743,6 @@ namespace Ixlelin.UserPanel
 				return _Entity;
 			}
 
-			_Entity.ATVT_CODE = "ADDNEW";
 			if(_Entity.ATVT_CODE != "ADDNEW") {
 				CriteriaRetrieve criMMRHDTM = new CriteriaRetrieve(typeof(MMRHDTMEntity));
 				objCondition = criMMRHDTM.NewCondition();
@@ -758,6 +757,7 @@ namespace Ixlelin.UserPanel
 					throw new LogisticException("MM_NO", "DataNotFd", _Entity.MM_NO);
 				}
 			}
+			_Entity.ATVT_CODE = "ADDNEW";
 
 			_Entity = Verify(_Entity);
 			if (_Entity.Exceptions.Count > 0) return _Entity;
