@@ -96,7 +96,7 @@ namespace Dot.StreamObject
 			_Values = oValues;
 		}
 
-		public new void Equals(string cColumn, object oValue) { Add(cColumn, " = ", oValue); }
+		public void Equals(string cColumn, object oValue) { Add(cColumn, " = ", oValue); }
 		public void GreaterThan(string cColumn, object oValue) { Add(cColumn, " > ", oValue); }
 		public void LessThan(string cColumn, object oValue) { Add(cColumn, " < ", oValue); }
 		/// <summary>The column contains the text.</summary>
