@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -18,6 +21,18 @@ namespace Ixlelin.Tests
 	/// <summary>Each test gets a fresh database made from db/ixlelin.sql.</summary>
 	public abstract class DbTest
 	{
+		/// <summary>
+		/// System.Web puts its own configuration system in place, which reads a hosted site's
+		/// Web.config; there is no site here, so the test host's App.config is put back.
+		/// </summary>
+		static DbTest()
+		{
+			FieldInfo oField = typeof(ConfigurationManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static).First(o => o.FieldType.Name == "IInternalConfigSystem");
+			object oClient = oField.GetValue(null);
+			RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+			oField.SetValue(null, oClient);
+		}
+
 		protected DbTest()
 		{
 			string cDir = Path.Combine(Path.GetTempPath(), "ixlelin-" + Guid.NewGuid().ToString("N"));
