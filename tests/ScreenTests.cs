@@ -132,6 +132,8 @@ namespace Ixlelin.Tests
 			Assert.Equal("0004|4|50|VIEW", Line(s) + "|" + s["Txt_MMRDTLM_SERIAL_NO"] + "|" + s["Txt_VARIABLE_STK_QTY"] + "|" + s["ZZVIEW_STATUS_CODE"]);
 			Assert.Equal("A1002|3.0|DEMO", Sql("SELECT ITEM_NO || '|' || TRANS_QTY || '|' || ZADD_USER FROM MMRDTLM WHERE MM_DT = 'MM26120000010004'"));
 			Assert.Equal("0001,0002,0003,0004*", s.ListRows);
+			s.Post();
+			Assert.Equal("4", Sql("SELECT COUNT(*) FROM MMRDTLM WHERE MM_NO = 'MM2612000001'"));
 		}
 
 		[Fact]
