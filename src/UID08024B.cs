@@ -339,6 +339,7 @@ namespace Ixlelin.UserPanel
         public override void OnInit( HttpContext objHttpContext )
         {
 			_UID08024BV.OnInit( objHttpContext );
+			oWebWxfPanel = _UID08024BV.ZZWebCellsPanel;
 			
             DbName            = _UID08024BV.DbName;
             ZZEventArgs       = _UID08024BV.ZZEventArgs;

@@ -913,6 +913,10 @@ namespace Ixlelin.UserPanel
 			get{ return _WebOption.Text;}
 			set{ _WebOption.Text = value;}
 		}
+		/// <summary>The list panel that the view renders.</summary>
+		public WebCellsPanel ZZWebCellsPanel{
+			get{ return _WebCellsPanel;}
+		}
 		public WebPanels ZZPanels{
 			get{ return objWebPanels;}
 			set{ objWebPanels = value;}

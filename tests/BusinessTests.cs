@@ -94,6 +94,8 @@ namespace Ixlelin.Tests
 			{
 				ZZSQLStatement objStatement = new ZZSQLStatement();
 				objStatement.Trans = objTrans;
+				objStatement.UID_CODE = "UID08024B";
+				objStatement.ZZLiveBlock = "DEMO";
 				objStatement.Process("QID08024B");
 				objStatement.oZZQLite.AddXWhereClause(cKind, cColumns, cValue);
 				objStatement.oZZQLite.Make();

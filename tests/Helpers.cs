@@ -83,6 +83,15 @@ namespace Ixlelin.Tests
 			return Post(new[] { "ZZEventArgs=" + cArgs, "ZZEventStatus=" + cStatus }.Concat(cChanges).ToArray());
 		}
 
+		/// <summary>Comes back to the tab from another screen, which posts only the live block and the panel store.</summary>
+		public Screen ComeBack()
+		{
+			Dictionary<string, string> oFields = Regex.Matches(Html, "name=\"(ZZPanels:[^\"]*)\" value=\"([^\"]*)\"").Cast<Match>().ToDictionary(o => Decode(o.Groups[1].Value), o => Decode(o.Groups[2].Value));
+			oFields["ZZLiveBlock"] = this["ZZLiveBlock"];
+			oFields["ZZEventArgs"] = "RETRIEVE:ACTIVETAB";
+			return Run(oFields);
+		}
+
 		private Screen Run(Dictionary<string, string> oFields)
 		{
 			string cQuery = String.Join("&", oFields.Select(o => Uri.EscapeDataString(o.Key) + "=" + Uri.EscapeDataString(o.Value)).ToArray());

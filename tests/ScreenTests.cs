@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Ixlelin.Framework;
 using Ixlelin.Framework.Util;
 using Ixlelin.UserPanel;
@@ -110,6 +111,10 @@ namespace Ixlelin.Tests
 			s.Event("RETRIEVE:LOOKUP", "VIEW", "Txt_Quick_Field=", "Txt_Quick_Value=0003").Event("RETRIEVE:ACTIVETAB", "VIEW", "Txt_Quick_Field=", "Txt_Quick_Value=");
 			Assert.Equal("0003", s["Txt_Quick_Value"]);
 			Assert.Equal("0001,0002,0003*", s.ListRows);
+
+			for (int i = 4; i <= 16; i++) Sql("INSERT INTO MMRDTLM (MM_DT, MM_NO, SERIAL_NO) VALUES ('MM2612000001" + i.ToString("0000") + "', 'MM2612000001', " + i + ")");
+			s = Open().Post("Wxf_PAGE=2");
+			Assert.Contains(" 2 / 2 ", s.ComeBack().Html);
 		}
 
 		[Fact]
@@ -200,6 +205,7 @@ namespace Ixlelin.Tests
 		{
 			UID08024BM objLogic = new UID08024BM();
 			objLogic.Trans = Context();
+			objLogic.ZZLiveBlock = "DEMO";
 			objLogic.ZZLOGON_ID = "DEMO";
 			objLogic.Initialize();
 			XEventArgs objArgs = new XEventArgs();
@@ -214,6 +220,14 @@ namespace Ixlelin.Tests
 			oGrid = objLogic.Search(objArgs, new UID08024BE()).Wxf.Table;
 			Assert.Equal("MM26120000010001", oGrid.Rows[0]["MM_DT"]);
 			Assert.Equal(1, oGrid.Rows.Count);
+			objLogic.ZZLiveBlock = "CLERK";
+			objLogic.ZZLOGON_ID = "CLERK";
+			objLogic.Initialize();
+			objArgs.Data["T1"] = "MMRDTLM.MM_NO";
+			objArgs.Data["V1"] = "MM2612000001";
+			objArgs.Data["T2"] = "";
+			oGrid = objLogic.Search(objArgs, new UID08024BE()).Wxf.Table;
+			Assert.Equal("MM26120000010001,MM26120000010003", String.Join(",", oGrid.Rows.Cast<DataRow>().Select(o => o["MM_DT"])));
 			objLogic.Trans.Close();
 		}
 
@@ -227,7 +241,10 @@ namespace Ixlelin.Tests
 			Assert.Contains("no right to change", s.Event("UPDATE", "VIEW").Messages);
 			Assert.Contains("no right to delete", s.Event("DELETE", "VIEW").Messages);
 			Assert.Contains("no right to add", s.Event("ADDNEW", "VIEW").Messages);
-			Assert.Contains("no right to open", Open("NOBODY").Messages);
+			Assert.Equal("0001,0003*", Open("CLERK").ListRows);
+			s = Open("NOBODY");
+			Assert.Contains("no right to open", s.Messages);
+			Assert.Equal("", s.ListRows);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Dot.StreamObject;
+using Dot.StreamObject.SysEnv;
 using Ixlelin.Framework.Util;
 
 namespace Ixlelin.Framework.Business
@@ -191,7 +193,9 @@ namespace Ixlelin.Framework.Business
 	}
 
 	/// <summary>
-	/// Loads a stored query (table ZZSQLTM, one row a column) into oZZQLite.
+	/// Loads a stored query (table ZZSQLTM, one row a column) into oZZQLite, for the user of
+	/// ZZLiveBlock: with no ACCESS right on UID_CODE it gives no rows, else every table of the
+	/// query is restricted by the user's data rights, as ZZDataPermission restricts a record.
 	/// </summary>
 	public class ZZSQLStatement : BLogic
 	{
@@ -212,6 +216,29 @@ namespace Ixlelin.Framework.Business
 				objMapping.TableName = oRow["TABLE_NAME"];
 				objMapping.ColumnName = oRow["COLUMN_NAME"];
 				_oZZQLite.AttributeMappings.Add(objMapping);
+			}
+			XLiveManagement objXLiveManagement = XLiveManagement.getInstance();
+			objXLiveManagement.DbName = ZZGeneral.DbName();
+			ZZLOGON_ID = objXLiveManagement[ZZLiveBlock].getValue("LOGON_ID");
+			ZZDocsPermission objDocsPermission = new ZZDocsPermission();
+			objDocsPermission.Trans = Trans;
+			if (!objDocsPermission.AccessRight(_UID_CODE, ZZLOGON_ID, "ACCESS"))
+			{
+				_oZZQLite.AddNoRowsClause();
+				return;
+			}
+			ZZDataPermission objDataPermission = new ZZDataPermission();
+			objDataPermission.Trans = Trans;
+			objDataPermission.ZZLOGON_ID = ZZLOGON_ID;
+			foreach (string cTable in _oZZQLite.AttributeMappings.Select(o => o.TableName).Distinct())
+			{
+				objDataPermission.TABLE_NAME = cTable;
+				objDataPermission.DataAccessRight();
+				for (int i = 1; i <= 6; i++)
+				{
+					string cCode = objDataPermission.ACCESS_AUTH["SECURITY_CODE" + i];
+					if (cCode != "") _oZZQLite.AddTableClause(cTable + ".ZSECURITY_CODE" + i, cCode);
+				}
 			}
 		}
 	}
@@ -256,6 +283,17 @@ namespace Ixlelin.Framework.Business
 		internal void AddEqualsClause(string cColumn, string cValue)
 		{
 			_Clauses.Add(Column(cColumn) + " = " + Parameter(cValue));
+		}
+
+		/// <summary>A column of a table of the query, which need not be one of its columns, equals the value.</summary>
+		internal void AddTableClause(string cTableColumn, string cValue)
+		{
+			_Clauses.Add(cTableColumn + " = " + Parameter(cValue));
+		}
+
+		internal void AddNoRowsClause()
+		{
+			_Clauses.Add("0 = 1");
 		}
 
 		public void Make()

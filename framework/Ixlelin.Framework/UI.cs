@@ -343,6 +343,7 @@ namespace Ixlelin.Framework.UI
 		private Wxf _Wxf = new Wxf();
 		private List<AttributeMapping> _Columns = new List<AttributeMapping>();
 		private int _Pages = 1;
+		private string _ZZLiveBlock = "";
 
 		public string ZZMUKI_EDITION { get{ return _ZZMUKI_EDITION;} set{ _ZZMUKI_EDITION = value;} }
 		public string Name { get{ return _Name;} set{ _Name = value;} }
@@ -360,11 +361,12 @@ namespace Ixlelin.Framework.UI
 		public string ZZEventArgs { get{ return _ZZEventArgs;} set{ _ZZEventArgs = value;} }
 		public string Pointer_Value { get{ return _Pointer_Value;} set{ _Pointer_Value = value;} }
 
-		/// <summary>Loads the posted page of the list.</summary>
+		/// <summary>Loads the posted page of the list and the request's live block, whose user's rights the list follows.</summary>
 		public void OnInit(HttpContext objHttpContext)
 		{
 			string cPage = objHttpContext.Request[_Name + "_PAGE"];
 			if (cPage != null) _VIEW_STATUS["PAGE"] = cPage;
+			_ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
 		}
 
 		public void AddSimpleWhereClause(string cTable, string cColumn, string cValue)
@@ -382,6 +384,7 @@ namespace Ixlelin.Framework.UI
 			ZZSQLStatement objStatement = new ZZSQLStatement();
 			objStatement.Trans = _Trans;
 			objStatement.UID_CODE = _UID_CODE;
+			objStatement.ZZLiveBlock = _ZZLiveBlock;
 			objStatement.Process(_USQL_CODE);
 			ZZQLite oZZQLite = objStatement.oZZQLite;
 			foreach (Action<ZZQLite> oClause in _Clauses) oClause(oZZQLite);
