@@ -136,12 +136,15 @@ namespace Ixlelin.Framework.Business
 			return new VContexts();
 		}
 
-		private void Restrict(Condition objCondition)
+		private void Restrict(Condition objCondition) { Restrict((cColumn, cCode) => objCondition.Equals(cColumn, cCode)); }
+
+		/// <summary>Hands on each ZSECURITY_CODEn column of the table and the code the user is restricted to there.</summary>
+		internal void Restrict(Action<string, string> oEquals)
 		{
 			VContexts oAuth = Auth();
 			for (int i = 1; i <= 6; i++)
 			{
-				if (oAuth["SECURITY_CODE" + i] != "") objCondition.Equals("ZSECURITY_CODE" + i, oAuth["SECURITY_CODE" + i]);
+				if (oAuth["SECURITY_CODE" + i] != "") oEquals("ZSECURITY_CODE" + i, oAuth["SECURITY_CODE" + i]);
 			}
 		}
 	}
@@ -233,12 +236,7 @@ namespace Ixlelin.Framework.Business
 			foreach (string cTable in _oZZQLite.AttributeMappings.Select(o => o.TableName).Distinct())
 			{
 				objDataPermission.TABLE_NAME = cTable;
-				objDataPermission.DataAccessRight();
-				for (int i = 1; i <= 6; i++)
-				{
-					string cCode = objDataPermission.ACCESS_AUTH["SECURITY_CODE" + i];
-					if (cCode != "") _oZZQLite.AddTableClause(cTable + ".ZSECURITY_CODE" + i, cCode);
-				}
+				objDataPermission.Restrict((cColumn, cCode) => _oZZQLite.AddTableClause(cTable + "." + cColumn, cCode));
 			}
 		}
 	}
