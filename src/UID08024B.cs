@@ -316,10 +316,11 @@ namespace Ixlelin.UserPanel
              catch( Exception e )
              {
 				ZZTrace.Error(ZFILE_NAME, e );
-                // Any other exception is only traced. A failure during rollback is swallowed here
-                // so that the finally block still closes the connection.
+                // Any other exception is shown with the screen's caption and traced; a failure
+                // during rollback is traced, so that the finally block still closes the connection.
+                _UID08024BV.Exceptions.Add( new LogisticException( "UID08024B", e.Message, "" ) );
                 try { Trans.RollBack(); }
-                catch( Exception ) {}
+                catch( Exception err ) { ZZTrace.Error(ZFILE_NAME, err ); }
              }
              finally
              {

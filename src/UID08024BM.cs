@@ -421,7 +421,7 @@ namespace Ixlelin.UserPanel
 			
 			QueryRows qRows 	= new QueryRows(Trans);
 			qRows.CommandText 	= oZZQLite.SQLStatement;
-			qRows.Top 			= 10;
+			qRows.Top 			= sqlstm.Restrict;
 			qRows.Open();
 			
 			Wxf myWxf = new Wxf();
@@ -1184,6 +1184,11 @@ namespace Ixlelin.UserPanel
 		#region UserDefineProcess
 		public UID08024BE UserDefine(XEventArgs cMethod, UID08024BE _Entity)
 		{
+			if (!_DocsPermission.AccessRight("UID08024B", ZZLOGON_ID, "UPDATE"))
+			{
+				_Entity.Exceptions.Add(new LogisticException("UID08024B", "NotUpdateRight", ""));
+				return _Entity;
+			}
 			if (_Entity.MM_NO == "")
 			{
 				throw new LogisticException("MM_NO", "DataMiss", "");

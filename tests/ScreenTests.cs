@@ -241,6 +241,8 @@ namespace Ixlelin.Tests
 			Assert.Contains("no right to change", s.Event("UPDATE", "VIEW").Messages);
 			Assert.Contains("no right to delete", s.Event("DELETE", "VIEW").Messages);
 			Assert.Contains("no right to add", s.Event("ADDNEW", "VIEW").Messages);
+			Assert.Contains("no right to change", s.Event("POSTX", "VIEW").Messages);
+			Assert.Equal("|0", Sql("SELECT ODTP_STATUS || '|' || (SELECT COUNT(*) FROM TRANTBM) FROM MMRHDTM WHERE MM_NO = 'MM2612000001'"));
 			Assert.Equal("0001,0003*", Open("CLERK").ListRows);
 			s = Open("NOBODY");
 			Assert.Contains("no right to open", s.Messages);
