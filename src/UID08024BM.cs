@@ -428,9 +428,8 @@ namespace Ixlelin.UserPanel
 			
 
 			myWxf.XDeclareStart();
-			foreach (AttributeMapping tmpAttrMap in oZZQLite.AttributeMappings)
+			foreach (AttributeMapping myAttrMap in oZZQLite.AttributeMappings)
 			{
-				AttributeMapping myAttrMap = tmpAttrMap;
 				myWxf.XDeclare(myAttrMap);
 			}
 			myWxf.XDeclareFinal();
@@ -444,13 +443,12 @@ namespace Ixlelin.UserPanel
 				string PK_COLUMN = "";
 				myWxf.AddNew();
 				int iCol = 0;
-				foreach (AttributeMapping tmpAttrMap in oZZQLite.AttributeMappings)
+				foreach (AttributeMapping myAttrMap in oZZQLite.AttributeMappings)
 				{
-					AttributeMapping myAttrMap = tmpAttrMap;
 					Object tmpValue = qRows[iCol];
 					myWxf[myAttrMap.Name] = tmpValue;
 					zCol.getDefault(myAttrMap.TableName, myAttrMap.ColumnName);
-					if (zCol.PK_COLUMN_BIT == true)
+					if (zCol.PK_COLUMN_BIT)
 					{
 						if (PK_COLUMN != "")
 							PK_COLUMN += "|";
