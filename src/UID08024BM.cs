@@ -11,7 +11,7 @@ using Ixlelin.UserDefine;
 namespace Ixlelin.UserPanel
 {
 	/// <summary>
-	/// The processing ProcessMethod of the "UID08024B" UI.
+	/// The processing methods of the "UID08024B" UI.
 	/// Version initial date	: 2010/9/1
 	/// </summary>
 	public class UID08024BM : BLogic
@@ -1180,7 +1180,7 @@ namespace Ixlelin.UserPanel
 		}
 		#endregion
 		#region UserDefineProcess
-		public UID08024BE UserDefine(XEventArgs cMethod, UID08024BE _Entity)
+		public UID08024BE UserDefine(XEventArgs objEventArgs, UID08024BE _Entity)
 		{
 			if (!_DocsPermission.AccessRight("UID08024B", ZZLOGON_ID, "UPDATE"))
 			{
