@@ -42,7 +42,7 @@ namespace Ixlelin.UserPanel
 		private XForm oXForm; 
 		private StreamContext Trans;
 		private WebCellsPanel _WebCellsPanel = new WebCellsPanel();
-		#region Catpion Instance
+		#region Caption Instance
 		 private WebCaption objMMRDTLM_USECURITY_CODE1  = new WebCaption();
 		 private WebCaption objMMRDTLM_USECURITY_CODE2  = new WebCaption();
 		 private WebCaption objMMRDTLM_USECURITY_CODE3  = new WebCaption();

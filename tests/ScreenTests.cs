@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Ixlelin.Tests
 {
-	/// <summary>One test a job of the screen, driven as the page drives UID08024BUI.</summary>
+	/// <summary>The screen's tasks, each driven as the page drives UID08024BUI.</summary>
 	public class ScreenTests : DbTest
 	{
 		private static Screen Open(string cLiveBlock = "DEMO", string cMM_NO = "MM2612000001") { return new Screen().Open(cLiveBlock, cMM_NO); }
